@@ -9,6 +9,7 @@ using RipSync.Managers;
 using RipSync.Plugins;
 using RipSync.Plugins.Bases;
 using RipSync.Forms.Dialogs;
+using RipSync.Configs;
 using Microsoft.DirectX.AudioVideoPlayback;
 
 namespace RipSync.Forms {

@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml;
 using System.Web;
 using System.Web.Util;
+using RipSync.Configs;
 
 namespace RipSync.Managers
 {

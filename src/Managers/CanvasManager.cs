@@ -67,7 +67,7 @@ namespace RipSync.Managers
 							else
 							{
 								g.DrawImage(image, unit.Position.X, unit.Position.Y,
-									image.Size.Width * unit.Scale, image.Height * unit.Scale);
+									(float)(image.Size.Width * unit.Scale), (float)(image.Height * unit.Scale));
 							}
 						}
 					}

@@ -1,0 +1,13 @@
+namespace RipSync
+{
+	/// <summary>
+	/// ログの重要度
+	/// </summary>
+	public enum LogLevel
+	{
+		Info,
+		Notice,
+		Warn,
+		Error
+	}
+}
