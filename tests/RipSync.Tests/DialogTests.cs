@@ -90,5 +90,53 @@ namespace RipSync.Tests
 
 			Assert.Equal("口2", table.Name);
 		}
+
+		private static System.Action<Form> PickReader()
+		{
+			return f =>
+			{
+				TestEnv.Select(TestEnv.Field<ListView>(f, "listViewReaders"), "labファイル");
+				TestEnv.Field<Button>(f, "buttonOK").PerformClick();
+			};
+		}
+
+		[Fact]
+		public void AddRipSyncDataReadsTheChosenFile()
+		{
+			ApplicationManager am = TestEnv.Reset();
+			string lab = PluginTests.WriteLab(Path.Combine(TestEnv.NewTempDir(), "hello.lab"), "0.0 0.4 h", "0.4 3.5 e hello");
+
+			bool result;
+			using (DialogDriver driver = new DialogDriver(PickReader(), DialogDriver.ChooseFile(lab)))
+			{
+				result = CommonOperator.AddRipSyncData();
+				Assert.Equal(0, driver.Remaining);
+			}
+
+			Assert.True(result);
+			Table table = am.TimeTableManager.GetTable("hello");
+			Assert.Equal("hello", table.Units[1].Text);
+			Assert.Equal(3.5, am.PreviewManager.Length);
+		}
+
+		[Fact]
+		public void ReplaceRipSyncDataKeepsTheTableAndTakesTheNewData()
+		{
+			ApplicationManager am = TestEnv.Reset();
+			Table table = NewTable(am, "口1");
+			string lab = PluginTests.WriteLab(Path.Combine(TestEnv.NewTempDir(), "new.lab"), "1.0 2.0 u");
+
+			using (DialogDriver driver = new DialogDriver(DialogDriver.Click("buttonReplace"), PickReader(),
+				DialogDriver.ChooseFile(lab), DialogDriver.Click("buttonOK")))
+			{
+				CommonOperator.EditRipSyncData(table);
+				Assert.Equal(0, driver.Remaining);
+			}
+
+			Assert.Same(table, am.TimeTableManager.Tables[0]);
+			Assert.Equal("new", table.Name);
+			Assert.Equal("u", table.Units[0].Symbol);
+			Assert.Single(table.Units);
+		}
 	}
 }

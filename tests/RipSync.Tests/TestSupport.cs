@@ -173,6 +173,34 @@ namespace RipSync.Tests
 			return f => f.DialogResult = _result;
 		}
 
+		/// <summary>ファイルダイアログでファイル名を入力して決定する手順</summary>
+		public static Action<Form> ChooseFile(string _path)
+		{
+			return f =>
+			{
+				FindFileNameBox(f).Text = _path;
+				((Button)f.AcceptButton).PerformClick();
+			};
+		}
+
+		private static ComboBox FindFileNameBox(Control _parent)
+		{
+			foreach (Control c in _parent.Controls)
+			{
+				ComboBox box = c as ComboBox;
+				if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown)
+				{
+					return box;
+				}
+				box = FindFileNameBox(c);
+				if (box != null)
+				{
+					return box;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>ボタンを押す手順</summary>
 		public static Action<Form> Click(string _button)
 		{
