@@ -430,6 +430,16 @@ namespace RipSync.Forms
 				this.contextMenuStripTimeline.Show(System.Windows.Forms.Control.MousePosition);
 			}
 		}
+		/// <summary>
+		/// 選択中の行の複製。処理のたびにリストが作り直されても、選択した行をすべて処理できる。
+		/// </summary>
+		private ListViewItem[] CopySelectedItems()
+		{
+			ListViewItem[] items = new ListViewItem[this.listViewTimeLine.SelectedItems.Count];
+			this.listViewTimeLine.SelectedItems.CopyTo(items, 0);
+			return items;
+		}
+
 		private void 表示を更新するRToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			RefreshTimeLineList();
@@ -447,6 +457,9 @@ namespace RipSync.Forms
 		{
 			if( this.listViewTimeLine.SelectedItems.Count == 0 )
 				return;
+			// The list can be rebuilt while the question is shown and by each removal, so the
+			// selected rows are copied first.
+			ListViewItem[] items = CopySelectedItems();
 
 			// 確認する
 			DialogResult result;
@@ -459,9 +472,7 @@ namespace RipSync.Forms
 					return;
 			}
 
-			// The list is not rebuilt here, so SelectedItems still holds every row being removed
-			// while this loop runs.
-			foreach(ListViewItem item in this.listViewTimeLine.SelectedItems)
+			foreach(ListViewItem item in items)
 			{
 				TimeUnit unit = (TimeUnit)item.Tag;
 				CommonOperator.RemoveTimeLineUnit(unit);
@@ -474,10 +485,12 @@ namespace RipSync.Forms
 		/// </summary>
 		private void 開始を最初からに設定するSToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			foreach(ListViewItem item in this.listViewTimeLine.SelectedItems)
+			foreach(ListViewItem item in CopySelectedItems())
 			{
 				TimeUnit unit = (TimeUnit)item.Tag;
 				unit.Start = 0;
+				// 開始が変わったので、開始順に並べなおす
+				ApplicationManager.GetInstance().TimeLineManager.TableSort();
 				ApplicationManager.GetInstance().PreviewManager.RefreshDraw();
 				RefreshTimeLineList();
 				ApplicationManager.GetInstance().IsChanged = true;
@@ -486,10 +499,12 @@ namespace RipSync.Forms
 
 		private void 開始を今の時間に設定するNToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			foreach(ListViewItem item in this.listViewTimeLine.SelectedItems)
+			foreach(ListViewItem item in CopySelectedItems())
 			{
 				TimeUnit unit = (TimeUnit)item.Tag;
 				unit.Start = ApplicationManager.GetInstance().PreviewManager.Now;
+				// 開始が変わったので、開始順に並べなおす
+				ApplicationManager.GetInstance().TimeLineManager.TableSort();
 				ApplicationManager.GetInstance().PreviewManager.RefreshDraw();
 				RefreshTimeLineList();
 				ApplicationManager.GetInstance().IsChanged = true;
@@ -498,7 +513,7 @@ namespace RipSync.Forms
 
 		private void 終了を最後までに設定するEToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			foreach(ListViewItem item in this.listViewTimeLine.SelectedItems)
+			foreach(ListViewItem item in CopySelectedItems())
 			{
 				TimeUnit unit = (TimeUnit)item.Tag;
 				// -1 makes the unit's length negative, which the list shows as "-inf." and the
@@ -512,7 +527,7 @@ namespace RipSync.Forms
 
 		private void 終了を今の時間に設定するBToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			foreach(ListViewItem item in this.listViewTimeLine.SelectedItems)
+			foreach(ListViewItem item in CopySelectedItems())
 			{
 				TimeUnit unit = (TimeUnit)item.Tag;
 				unit.End = ApplicationManager.GetInstance().PreviewManager.Now;

@@ -45,6 +45,12 @@ namespace RipSync.Tests
 			am.Configuration.ConfirmBeforeDelete = true;
 			am.IsChanged = false;
 			am.New();
+			// パネルの一覧などが実際に作られるように、メインウインドウを表示しておく
+			if (!am.MainForm.Visible)
+			{
+				am.Configuration.ShowManualAtStartup = false;
+				am.MainForm.Show();
+			}
 			return am;
 		}
 
@@ -91,6 +97,22 @@ namespace RipSync.Tests
 		}
 
 		/// <summary>
+		/// メニューやボタンのイベントハンドラを、クリックされたときのように呼ぶ
+		/// </summary>
+		public static void Invoke(object _target, string _handler, EventArgs _args = null)
+		{
+			MethodInfo mi = _target.GetType().GetMethod(_handler, BindingFlags.Instance | BindingFlags.NonPublic);
+			try
+			{
+				mi.Invoke(_target, new object[] { _target, _args ?? EventArgs.Empty });
+			}
+			catch (TargetInvocationException ex)
+			{
+				throw ex.InnerException;
+			}
+		}
+
+		/// <summary>
 		/// リストの項目をテキストで選ぶ
 		/// </summary>
 		public static void Select(ListView _list, string _text)
@@ -117,6 +139,7 @@ namespace RipSync.Tests
 		private readonly Timer timer = new Timer();
 		private readonly List<string> seen = new List<string>();
 		private Form last;
+		private Form candidate;
 
 		public DialogDriver(params Action<Form>[] _steps)
 		{
@@ -140,7 +163,10 @@ namespace RipSync.Tests
 					top = f;
 				}
 			}
-			if (top == null || top == last)
+			// 開いたばかりのダイアログは初期化が終わるまで待つ (二回続けて一番上にあること)
+			bool settled = top == candidate;
+			candidate = top;
+			if (top == null || top == last || !settled)
 			{
 				return;
 			}
