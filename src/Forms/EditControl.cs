@@ -355,6 +355,7 @@ namespace RipSync.Forms
 		/// </summary>
 		public void SelectTimeUnit(TimeUnit _unit)
 		{
+			this.listViewTimeLine.SelectedItems.Clear();
 			foreach(ListViewItem item in this.listViewTimeLine.Items)
 			{
 				if(item.Tag == (object)_unit)

@@ -510,6 +510,10 @@ namespace RipSync.Forms {
 			if(listViewObjects.SelectedItems.Count == 0){
 				return;
 			}
+			// The list is rebuilt while the question is shown and by each removal, so the selected
+			// rows are copied first.
+			ListViewItem[] items = new ListViewItem[listViewObjects.SelectedItems.Count];
+			listViewObjects.SelectedItems.CopyTo(items, 0);
 
 			if(ApplicationManager.GetInstance().Configuration.ConfirmBeforeDelete) {
 				// The prompt reports the number of items selected when the prompt is shown.
@@ -519,7 +523,7 @@ namespace RipSync.Forms {
 				}
 			}
 			
-			foreach(ListViewItem item in listViewObjects.SelectedItems){
+			foreach(ListViewItem item in items){
 				if(item.Tag is SoundObject){
 					CommonOperator.RemoveSoundData();
 				}

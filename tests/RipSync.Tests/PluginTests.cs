@@ -169,6 +169,7 @@ namespace RipSync.Tests
 			Plugin<Output> output = PluginLoader.GetInstance().GetPlugins<Output>()[0];
 			string outDir = Path.Combine(dir, "frames");
 			Directory.CreateDirectory(outDir);
+			am.TimeLineManager.Now = 0.05;
 
 			// 出力先フォルダを選んだ後の処理 (Practice の後半)
 			Assert.Equal(true, output.Type.GetMethod("Write").Invoke(null, new object[] { outDir }));
@@ -181,7 +182,7 @@ namespace RipSync.Tests
 				Assert.Equal(Color.White.ToArgb(), first.GetPixel(0, 0).ToArgb());
 				Assert.Equal(Color.Red.ToArgb(), last.GetPixel(0, 0).ToArgb());
 			}
-			Assert.Equal(0, am.TimeLineManager.Now);
+			Assert.Equal(0.05, am.TimeLineManager.Now);
 		}
 	}
 }
