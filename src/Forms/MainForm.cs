@@ -275,7 +275,12 @@ namespace RipSync.Forms {
       // Any failure to launch the configured home page, including an empty or null setting, is
       // reported in a message box instead of escaping the handler.
       try {
-        System.Diagnostics.Process.Start(url);
+        if (Environment.OSVersion.Platform == PlatformID.Unix && url != null && url != "") {
+          // Mono のシェル実行は URL を開けないので、xdg-open に渡す
+          System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+        } else {
+          System.Diagnostics.Process.Start(url);
+        }
       } catch {
         MessageBox.Show(string.Format("{0} がみつかりません。", url), "エラー", 
           MessageBoxButtons.OK, MessageBoxIcon.Error);

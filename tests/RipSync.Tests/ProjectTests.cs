@@ -174,6 +174,10 @@ namespace RipSync.Tests
 
 		private static string ReadFrom(string _file, long _offset)
 		{
+			if (!File.Exists(_file))
+			{
+				return "";
+			}
 			using (FileStream fs = new FileStream(_file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				fs.Position = _offset;

@@ -293,6 +293,28 @@ namespace RipSync.Tests
 				TestEnv.Invoke(am.MainForm, "公式ホームページHToolStripMenuItem_Click");
 				Assert.Equal("MessageBoxForm:エラー", driver.Seen[0]);
 			}
+
+			// 設定したアドレスは xdg-open に渡る (ここでは引数を書き出すだけの xdg-open)
+			string bin = TestEnv.NewTempDir();
+			string opened = Path.Combine(bin, "opened.txt");
+			File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+			am.Configuration.HomePage = "http://localhost:8123/home page";
+			try
+			{
+				TestEnv.Invoke(am.MainForm, "公式ホームページHToolStripMenuItem_Click");
+				for (int i = 0; i < 50 && !File.Exists(opened); i++)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
+			Assert.Equal("http://localhost:8123/home page", File.ReadAllText(opened).Trim());
 		}
 	}
 }
