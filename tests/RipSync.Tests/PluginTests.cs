@@ -139,19 +139,23 @@ namespace RipSync.Tests
 		}
 
 		[Fact]
-		public void LabWithABadLineIsRefused()
+		public void LabWithABadLineOrAnOverlapIsRefused()
 		{
 			TestEnv.Reset();
-			string lab = WriteLab(Path.Combine(TestEnv.NewTempDir(), "bad.lab"), "0.0 0.5 a", "0.5 x i");
+			string dir = TestEnv.NewTempDir();
+			string bad = WriteLab(Path.Combine(dir, "bad.lab"), "0.0 0.5 a", "0.5 x i");
+			string overlap = WriteLab(Path.Combine(dir, "overlap.lab"), "0.0 0.5 a", "0.4 0.9 i");
 
-			bool result;
-			using (DialogDriver driver = new DialogDriver(DialogDriver.Answer(DialogResult.OK)))
+			bool badResult, overlapResult;
+			using (DialogDriver driver = new DialogDriver(DialogDriver.Answer(DialogResult.OK), DialogDriver.Answer(DialogResult.OK)))
 			{
-				result = CommonOperator.OpenFile(lab);
+				badResult = CommonOperator.OpenFile(bad);
+				overlapResult = CommonOperator.OpenFile(overlap);
 				Assert.Equal(0, driver.Remaining);
 			}
 
-			Assert.False(result);
+			Assert.False(badResult);
+			Assert.False(overlapResult);
 			Assert.Empty(ApplicationManager.GetInstance().TimeTableManager.Tables);
 		}
 
