@@ -151,10 +151,6 @@ namespace RipSync.Tests
 
 		private void Tick(object sender, EventArgs e)
 		{
-			if (steps.Count == 0)
-			{
-				return;
-			}
 			Form top = null;
 			foreach (Form f in Application.OpenForms)
 			{
@@ -172,7 +168,8 @@ namespace RipSync.Tests
 			}
 			last = top;
 			seen.Add(top.GetType().Name + ":" + top.Text);
-			Action<Form> step = steps.Dequeue();
+			// 手順にないダイアログは、テストが止まらないようにキャンセルで閉じる
+			Action<Form> step = steps.Count > 0 ? steps.Dequeue() : Answer(DialogResult.Cancel);
 			top.BeginInvoke(step, top);
 		}
 
