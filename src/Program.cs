@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.IO;
 using RipSync.Plugins;
 
 namespace RipSync
@@ -15,7 +16,25 @@ namespace RipSync
 		static void Main()
 		{
 			//存在チェック
-			if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
+			Process current = Process.GetCurrentProcess();
+			int count = Process.GetProcessesByName(current.ProcessName).Length;
+			// Mono では他の Mono プログラムがランタイムの名前で列挙されるので、コマンドラインに同じ exe を持つものも数える
+			string runtime = Path.GetFileNameWithoutExtension(current.MainModule.FileName);
+			if (runtime != current.ProcessName)
+			{
+				foreach (Process process in Process.GetProcessesByName(runtime))
+				{
+					foreach (string arg in File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'))
+					{
+						if (Path.GetFileName(arg) == current.MainModule.ModuleName)
+						{
+							count++;
+							break;
+						}
+					}
+				}
+			}
+			if (count > 1)
 			{
 				MessageBox.Show("既に起動しています。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
