@@ -152,15 +152,15 @@ namespace RipSync.Forms
 		{
 			this.table = _table;
 			InitializeComponent();
+			textBoxName.Text = table.Name;
 			RefreshUnitList();
 		}
 
 		/// <summary>
-		/// 名前と単位の一覧を表示しなおす
+		/// 単位の一覧を表示しなおす
 		/// </summary>
 		private void RefreshUnitList()
 		{
-			textBoxName.Text = table.Name;
 			listViewUnits.BeginUpdate();
 			listViewUnits.Items.Clear();
 			foreach (Unit unit in table.Units)
@@ -183,6 +183,7 @@ namespace RipSync.Forms
 		private void buttonReplace_Click(object sender, EventArgs e)
 		{
 			CommonOperator.ReplaceRipSyncData(table);
+			textBoxName.Text = table.Name;
 			RefreshUnitList();
 		}
 

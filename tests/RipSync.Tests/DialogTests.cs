@@ -71,6 +71,30 @@ namespace RipSync.Tests
 		}
 
 		[Fact]
+		public void NameTypedBeforeAnEffectIsKept()
+		{
+			ApplicationManager am = TestEnv.Reset();
+			Table table = NewTable(am, "口1");
+
+			using (DialogDriver driver = new DialogDriver(f =>
+			{
+				TestEnv.Field<TextBox>(f, "textBoxName").Text = "口パク";
+				TestEnv.Field<Button>(f, "buttonEffect").PerformClick();
+			}, f =>
+			{
+				TestEnv.Select(TestEnv.Field<ListView>(f, "listViewEffecters"), "時間をずらす");
+				TestEnv.Field<Button>(f, "buttonOK").PerformClick();
+			}, DialogDriver.Click("buttonOK")))
+			{
+				CommonOperator.EditRipSyncData(table);
+				Assert.Equal(0, driver.Remaining);
+				Assert.StartsWith("ApplyRSTableEffectForm:", driver.Seen[1]);
+			}
+
+			Assert.Equal("口パク", table.Name);
+		}
+
+		[Fact]
 		public void RenameToAnExistingNameIsRefused()
 		{
 			ApplicationManager am = TestEnv.Reset();
