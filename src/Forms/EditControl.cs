@@ -138,6 +138,7 @@ namespace RipSync.Forms
 			this.listViewTimeLine.UseCompatibleStateImageBehavior = false;
 			this.listViewTimeLine.View = System.Windows.Forms.View.Details;
 			this.listViewTimeLine.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listViewTimeLine_MouseDown);
+			this.listViewTimeLine.DoubleClick += new System.EventHandler(this.listViewTimeLine_DoubleClick);
 			//
 			// columnHeader3
 			//
@@ -386,20 +387,18 @@ namespace RipSync.Forms
 			base.Refresh();
 		}
 
+		private void listViewTimeLine_DoubleClick(object sender, EventArgs e)
+		{
+			// Double click opens the editor only when exactly one row is selected.
+			if( this.listViewTimeLine.SelectedItems.Count != 1 )
+				return;
+			TimeUnit unit = (TimeUnit)this.listViewTimeLine.SelectedItems[0].Tag;
+			CommonOperator.EditTimeLineUnit(unit);
+		}
+
 		private void listViewTimeLine_MouseDown(object sender, MouseEventArgs e)
 		{
-			if(e.Button == MouseButtons.Left)
-			{
-				// Double left click opens the editor only when exactly one row is selected.
-				if(e.Clicks > 1)
-				{
-					if( this.listViewTimeLine.SelectedItems.Count != 1 )
-						return;
-					TimeUnit unit = (TimeUnit)this.listViewTimeLine.SelectedItems[0].Tag;
-					CommonOperator.EditTimeLineUnit(unit);
-				}
-			}
-			else
+			if(e.Button != MouseButtons.Left)
 			{
 				// Any button other than left opens the context menu.
 				System.Windows.Forms.ListViewHitTestInfo info = this.listViewTimeLine.HitTest(e.X, e.Y);

@@ -171,26 +171,27 @@ namespace RipSync.Forms {
 		/// </summary>
 		private ListViewItem hittedItem;
 		private bool drawDragging = false;
+		private void listViewObjects_DoubleClick(object sender, System.EventArgs e){
+			// Double click opens the editor that matches the item's group. It does nothing
+			// unless exactly one item is selected.
+			if(listViewObjects.SelectedItems.Count != 1){
+				return;
+			}
+			ListViewItem item = listViewObjects.SelectedItems[0];
+			if(item.Group == listViewObjects.Groups[groupTitleRipSync]){
+				CommonOperator.EditRipSyncData((RipSync.RSTimeTable.Table)item.Tag);
+			}
+			else if(item.Group == listViewObjects.Groups[groupTitleGraphic]){
+				CommonOperator.EditDrawObject((DrawObject)item.Tag);
+			}
+			else if(item.Group == listViewObjects.Groups[groupTitleSound]){
+				CommonOperator.SetSoundData();
+			}
+		}
+
 		private void listViewObjects_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e){
 			if(e.Button == MouseButtons.Left){
-				// Double click opens the editor that matches the item's group. It does nothing
-				// unless exactly one item is selected.
-				if(e.Clicks > 1){
-					if(listViewObjects.SelectedItems.Count != 1){
-						return;
-					}
-					ListViewItem item = listViewObjects.SelectedItems[0];
-					if(item.Group == listViewObjects.Groups[groupTitleRipSync]){
-						CommonOperator.EditRipSyncData((RipSync.RSTimeTable.Table)item.Tag);
-					}
-					else if(item.Group == listViewObjects.Groups[groupTitleGraphic]){
-						CommonOperator.EditDrawObject((DrawObject)item.Tag);
-					}
-					else if(item.Group == listViewObjects.Groups[groupTitleSound]){
-						CommonOperator.SetSoundData();
-					}
-				}
-				else{
+				if(e.Clicks == 1){
 					ListViewHitTestInfo info = listViewObjects.HitTest(e.X, e.Y);
 					if(info.Item != null){
 						hittedItem = info.Item;
@@ -425,6 +426,7 @@ namespace RipSync.Forms {
 			this.listViewObjects.SelectedIndexChanged += new System.EventHandler(this.listViewObjects_SelectedIndexChanged);
 			this.listViewObjects.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listViewObjects_MouseMove);
 			this.listViewObjects.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listViewObjects_MouseDown);
+			this.listViewObjects.DoubleClick += new System.EventHandler(this.listViewObjects_DoubleClick);
 			this.columnHeader1.Text = "オブジェクト名";
 			this.columnHeader1.Width = 166;
 			this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
