@@ -75,7 +75,7 @@ namespace RipSync.Draws
 				}
 				else if (node.Name == "Name")
 				{
-					name = node.ChildNodes[0].Value;
+					name = node.InnerText;
 				}
 
 				// Checked on every element so that TypeName and Parameter can appear in either

@@ -92,8 +92,9 @@ namespace RipSync.Forms {
 				item.Text = drawObject.Name;
 
 				// Icons are cached per graphic type under its full type name. The "_" prefix keeps
-				// these keys apart from the fixed keys "Rip", "Sound" and "Draw".
-				string imageKey = "_" + drawObject.GraphicObject.GetType().FullName;
+				// these keys apart from the fixed keys "Rip", "Sound" and "Draw". An object whose
+				// graphic did not load takes the generic drawing image.
+				string imageKey = drawObject.GraphicObject == null ? "Draw" : "_" + drawObject.GraphicObject.GetType().FullName;
 				// The icon is fetched only the first time a type is seen. If the type returns no
 				// icon, nothing is cached and the next refresh asks again.
 				if(imageList.Images[imageKey] == null) {
@@ -157,6 +158,7 @@ namespace RipSync.Forms {
 			RemovePropertyControl();
 			// A null control leaves the panel empty.
 			if(_control == null){
+				panelProperty.ResumeLayout();
 				return;
 			}
 			_control.Dock = DockStyle.Fill;
@@ -166,8 +168,9 @@ namespace RipSync.Forms {
 		}
 
 		/// <summary>
-		/// Set on a single left press over an item and cleared by the next left-button move. A drag
-		/// therefore starts only from an item that was actually pressed.
+		/// Set on a single left press over an item and cleared by the next left-button move or a
+		/// left press elsewhere. A drag therefore starts only from an item that was actually
+		/// pressed.
 		/// </summary>
 		private ListViewItem hittedItem;
 		private bool drawDragging = false;
@@ -192,6 +195,7 @@ namespace RipSync.Forms {
 		private void listViewObjects_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e){
 			if(e.Button == MouseButtons.Left){
 				if(e.Clicks == 1){
+					hittedItem = null;
 					ListViewHitTestInfo info = listViewObjects.HitTest(e.X, e.Y);
 					if(info.Item != null){
 						hittedItem = info.Item;

@@ -383,8 +383,8 @@ namespace RipSync.Managers
             {
                 // Decoded because ToRelativePath stores MakeRelativeUri output, which escapes
                 // characters such as spaces as %20. For example, with C:\proj\x.rsp,
-                // "snd/a%20b.wav" becomes C:\proj\snd\a b.wav.
-                string pt = HttpUtility.UrlDecode(_path);
+                // "snd/a%20b.wav" becomes C:\proj\snd\a b.wav. A plus sign is kept as it is.
+                string pt = Uri.UnescapeDataString(_path);
                 // An absolute path cannot be parsed as relative. It throws UriFormatException and
                 // comes back unchanged from the catch.
                 Uri u = new Uri(pt, UriKind.Relative);
@@ -406,7 +406,7 @@ namespace RipSync.Managers
         /// <summary>
         /// Only files in or below the project folder become relative. For example, with
         /// C:\proj\x.rsp, C:\proj\snd\a.wav gives "snd/a.wav", while C:\other\a.wav needs "../" and
-        /// stays absolute.
+        /// stays absolute, as does D:\a.wav, for which MakeRelativeUri gives an absolute URI.
         /// </summary>
         public string ToRelativePath(string _path)
         {
@@ -418,9 +418,10 @@ namespace RipSync.Managers
             {
                 Uri u = new Uri(_path);
                 Uri bu = new Uri(filename);
-                string pt = bu.MakeRelativeUri(u).ToString();
+                Uri ru = bu.MakeRelativeUri(u);
+                string pt = ru.ToString();
                 //上位フォルダを含む場合は元のパスを返す
-                if (pt.Contains("../"))
+                if (pt.Contains("../") || ru.IsAbsoluteUri)
                 {
                     return _path;
                 }

@@ -24,6 +24,18 @@ namespace RipSync.Tests
 			};
 		}
 
+		/// <summary>
+		/// プロパティ画面を持たない描画オブジェクト
+		/// </summary>
+		private class NoPropertyObject : GraphicObject
+		{
+			public NoPropertyObject() : base("なし", "") { }
+			public override bool ShowSettingDialog() { return true; }
+			public override Size GetImageSize() { return Size.Empty; }
+			public override Image GetImage(double _time) { return null; }
+			public override string GetFavoriteName() { return "なし"; }
+		}
+
 		[Fact]
 		public void AddThenEditADrawObject()
 		{
@@ -65,10 +77,17 @@ namespace RipSync.Tests
 			}
 			Assert.Equal("顔", draw.Name);
 
+			// プロパティ画面のないオブジェクトを選んだ後も、画像のプロパティ画面は枠いっぱいに並ぶ
+			am.DrawObjectManager.AddDrawObject(new DrawObject { Name = "なし", GraphicObject = new NoPropertyObject() });
+			am.ObjectsControl.RefreshObjectList();
 			ListView list = TestEnv.Field<ListView>(am.ObjectsControl, "listViewObjects");
+			TestEnv.Select(list, "なし");
+			list.SelectedItems.Clear();
 			list.Items.Cast<ListViewItem>().Single(i => i.Tag == draw).Selected = true;
-			Control shown = TestEnv.Field<Panel>(am.ObjectsControl, "panelProperty").Controls.Cast<Control>().Single();
+			Panel panel = TestEnv.Field<Panel>(am.ObjectsControl, "panelProperty");
+			Control shown = panel.Controls.Cast<Control>().Single();
 			Assert.Same(draw.GraphicObject.GetPropertyControl(), shown);
+			Assert.Equal(panel.ClientSize, shown.Size);
 		}
 
 		[Fact]

@@ -88,8 +88,8 @@ namespace RipSync.Tests
 		{
 			ApplicationManager am = TestEnv.Reset();
 			string dir = TestEnv.NewTempDir();
-			Directory.CreateDirectory(Path.Combine(dir, "img"));
-			string png = WritePng(Path.Combine(dir, "img", "face.png"), 8, 6, Color.Blue);
+			Directory.CreateDirectory(Path.Combine(dir, "img+1"));
+			string png = WritePng(Path.Combine(dir, "img+1", "face.png"), 8, 6, Color.Blue);
 			CommonOperator.OpenFile(png);
 			TimeUnit unit = new TimeUnit();
 			unit.DrawObject = am.DrawObjectManager.GetDrawObject("face1");
@@ -103,12 +103,23 @@ namespace RipSync.Tests
 			am.New();
 			Assert.True(am.Load(rsp));
 
-			Assert.Contains("<FileName>img/face.png</FileName>", saved);
+			Assert.Contains("<FileName>img+1/face.png</FileName>", saved);
 			TimeUnit loaded = am.TimeLineManager.TimeLine.Units[0];
 			Assert.Equal("face1", loaded.DrawObject.Name);
 			Assert.Equal(new Size(8, 6), loaded.DrawObject.GraphicObject.GetImageSize());
 			Assert.Equal(new Point(30, 40), loaded.Position);
 			Assert.Equal(1.5, loaded.Start);
+
+			// 名前が空で、画像の見つからないオブジェクトも開ける
+			File.Delete(png);
+			File.WriteAllText(rsp, saved.Replace("<Name>face1</Name>", "<Name />"));
+			using (DialogDriver driver = new DialogDriver())
+			{
+				Assert.True(CommonOperator.OpenFile(rsp));
+			}
+			Assert.Equal("", am.DrawObjectManager.Draws[0].Name);
+			Assert.Null(am.DrawObjectManager.Draws[0].GraphicObject);
+			Assert.Equal("", TestEnv.Field<ListView>(am.ObjectsControl, "listViewObjects").Items[0].Text);
 		}
 
 		[Fact]
