@@ -458,8 +458,8 @@ namespace RipSync.Forms
                 }
                 catch
                 {
-                    // With no earlier valid scale this writes "0", a value this handler itself
-                    // rejects, so the box holds it until it is validated again.
+                    // Reached only when ScaleValue was never set; this writes "0", a value this
+                    // handler itself rejects, so the box holds it until it is validated again.
                     this.textBoxScale.Text = "0";
                 }
             }
@@ -612,6 +612,7 @@ namespace RipSync.Forms
             set
             {
                 this.textBoxScale.Text = value.ToString();
+                this.textBoxScale.Tag = value;
             }
         }
 

@@ -148,8 +148,12 @@ namespace RipSync.Tests
 				TestEnv.Field<TextBox>(f, "textBoxEnd").Focus();
 				restored = start.Text;
 				Type(f, "textBoxEnd", "2");
+				// 倍率は最初の入力が不正でも、開いたときの値に戻る
+				TestEnv.Field<TextBox>(f, "textBoxScale").Focus();
+				Type(f, "textBoxScale", "abc");
+				TestEnv.Field<TextBox>(f, "textBoxPosX").Focus();
 				TestEnv.Field<Button>(f, "buttonOK").PerformClick();
-			}, DialogDriver.Answer(DialogResult.OK)))
+			}, DialogDriver.Answer(DialogResult.OK), DialogDriver.Answer(DialogResult.OK)))
 			{
 				Assert.True(CommonOperator.AddTimeLineUnit());
 				Assert.Equal(0, driver.Remaining);
@@ -158,6 +162,7 @@ namespace RipSync.Tests
 
 			Assert.Equal("0", restored);
 			Assert.Equal(0.0, am.TimeLineManager.TimeLine.Units[0].Start);
+			Assert.Equal(1.0, am.TimeLineManager.TimeLine.Units[0].Scale);
 		}
 
 		[Fact]
