@@ -45,6 +45,7 @@ namespace RipSync.Forms
 			// 
 			// buttonCancel
 			// 
+			this.buttonCancel.CausesValidation = false;
 			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.buttonCancel.Location = new System.Drawing.Point(259, 97);
 			this.buttonCancel.Name = "buttonCancel";

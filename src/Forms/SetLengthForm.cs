@@ -33,6 +33,7 @@ namespace RipSync.Forms
 			// radioButtonAuto
 			// 
 			this.radioButtonAuto.AutoSize = true;
+			this.radioButtonAuto.CausesValidation = false;
 			this.radioButtonAuto.Checked = true;
 			this.radioButtonAuto.Location = new System.Drawing.Point(12, 12);
 			this.radioButtonAuto.Name = "radioButtonAuto";
@@ -75,6 +76,7 @@ namespace RipSync.Forms
 			// 
 			// buttonCancel
 			// 
+			this.buttonCancel.CausesValidation = false;
 			this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.buttonCancel.Location = new System.Drawing.Point(149, 72);
 			this.buttonCancel.Name = "buttonCancel";
@@ -147,6 +149,11 @@ namespace RipSync.Forms
 		private void textBoxLength_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			TextBox obj = (TextBox)sender;
+			// The length is not used in the automatic mode.
+			if (radioButtonAuto.Checked)
+			{
+				return;
+			}
 			try
 			{
 				double d = Convert.ToDouble(obj.Text);

@@ -240,6 +240,11 @@ namespace RipSync.Forms
         private Point ClientToCanvas(Point _client)
         {
             Image img = ApplicationManager.GetInstance().CanvasManager.Draw();
+            // With no canvas (a size of zero) the point is not moved.
+            if (img == null)
+            {
+                return _client;
+            }
             int x = (pictureBoxView.Width - img.Width) / 2;
             int y = (pictureBoxView.Height - img.Height) / 2;
             return new Point(_client.X - x, _client.Y - y);
@@ -259,11 +264,11 @@ namespace RipSync.Forms
 
         /// <summary>
         /// The track bar counts hundredths of a second, so 2.5 s becomes 250. The cast truncates,
-        /// so 1.239 s becomes 123.
+        /// so 1.239 s becomes 123; rounding to six places first keeps 0.29 s at 29.
         /// </summary>
         private int TimeToTrackValue(double _time)
         {
-            return (int)(_time * 100);
+            return (int)Math.Round(_time * 100, 6);
         }
 
         private double TrackValueToTime(int _tvalue)
@@ -330,6 +335,11 @@ namespace RipSync.Forms
             // The paint order matters: background or back colour first, then the canvas, then the
             // drag preview, then the selection outline on top.
             Image cvs = ApplicationManager.GetInstance().CanvasManager.Draw();
+            // A canvas of size zero has nothing to paint.
+            if (cvs == null)
+            {
+                return;
+            }
             Point leftup = CanvasToClient(new Point(0, 0));
             Point rightdown = CanvasToClient(new Point(cvs.Width, cvs.Height));
 

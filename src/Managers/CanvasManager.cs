@@ -25,6 +25,10 @@ namespace RipSync.Managers
 
 		public Image Draw()
 		{
+			if (buffer == null)
+			{
+				return null;
+			}
 			using (Graphics g = Graphics.FromImage(buffer))
 			{
 				g.Clear(backColor);
@@ -63,6 +67,7 @@ namespace RipSync.Managers
 								g.DrawImage(image,
 									new Rectangle(unit.Position.X, unit.Position.Y, (int)(image.Size.Width * unit.Scale), (int)(image.Height * unit.Scale)),
 									0, 0, image.Size.Width, image.Size.Height, GraphicsUnit.Pixel, ia);
+								ia.Dispose();
 							}
 							else
 							{

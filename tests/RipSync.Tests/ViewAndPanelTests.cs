@@ -52,6 +52,16 @@ namespace RipSync.Tests
 			Size canvas = am.CanvasManager.Size;
 			Assert.Same(face, unit.DrawObject);
 			Assert.Equal(new Point(at.X - 10 - (view.Width - canvas.Width) / 2, at.Y - 5 - (view.Height - canvas.Height) / 2), unit.Position);
+
+			// 項目を押して離した後、空いた所から動かしても、その項目はつかまない
+			CommonOperator.OpenFile(PluginTests.WriteLab(Path.Combine(TestEnv.NewTempDir(), "t.lab"), "0 1 a"));
+			ListView list = ObjectList(am);
+			Rectangle row = list.Items.Cast<ListViewItem>().Single(i => i.Tag is Table).Bounds;
+			TestEnv.Invoke(am.ObjectsControl, "listViewObjects_MouseDown", Mouse(new Point(row.X + 5, row.Y + 5)));
+			list.SelectedItems.Clear();
+			TestEnv.Invoke(am.ObjectsControl, "listViewObjects_MouseDown", Mouse(new Point(5, list.ClientSize.Height - 5)));
+			TestEnv.Invoke(am.ObjectsControl, "listViewObjects_MouseMove", Mouse(new Point(20, list.ClientSize.Height - 5)));
+			Assert.Empty(list.SelectedItems);
 		}
 
 		[Fact]
@@ -111,6 +121,11 @@ namespace RipSync.Tests
 			Assert.InRange(at1.GetPixel(35, 1).R, 100, 155);
 			Assert.Equal(Color.White.ToArgb(), at3.GetPixel(25, 15).ToArgb());
 			Assert.Equal(Color.Black.ToArgb(), at3.GetPixel(35, 1).ToArgb());
+
+			// 大きさのないキャンバスは描かず、ビューもそのまま描ける
+			am.CanvasManager.Size = Size.Empty;
+			Assert.Null(am.CanvasManager.Draw());
+			View(am).Refresh();
 		}
 
 		[Fact]
@@ -124,6 +139,11 @@ namespace RipSync.Tests
 			Assert.Equal(1.5, am.PreviewManager.Now);
 			Assert.Equal(1.5, am.TimeLineManager.Now);
 			Assert.Equal(1.5.ToString("00.00") + " sec.", TestEnv.Field<TextBox>(am.ViewControl, "textBoxSec").Text);
+
+			TestEnv.Field<TrackBar>(am.ViewControl, "trackBarView").Value = 29;
+
+			Assert.Equal(0.29, am.PreviewManager.Now);
+			Assert.Equal(29, TestEnv.Field<TrackBar>(am.ViewControl, "trackBarView").Value);
 		}
 
 		[Fact]
@@ -165,7 +185,7 @@ namespace RipSync.Tests
 				TestEnv.Field<RadioButton>(f, "radioButtonOptional").Checked = true;
 				length.Focus();
 				length.Text = "0";
-				TestEnv.Field<Button>(f, "buttonCancel").Focus();
+				TestEnv.Field<Button>(f, "buttonOK").Focus();
 				length.Text = "7.5";
 				TestEnv.Field<Button>(f, "buttonOK").PerformClick();
 			}, DialogDriver.Answer(DialogResult.OK)))
@@ -175,13 +195,30 @@ namespace RipSync.Tests
 			}
 			Assert.Equal(7.5, am.PreviewManager.Length);
 
+			// 0 の入った欄からキャンセルや自動設定へは、エラーなしで移れる
 			using (DialogDriver driver = new DialogDriver(f =>
 			{
+				TestEnv.Field<TextBox>(f, "textBoxLength").Focus();
+				TestEnv.Field<TextBox>(f, "textBoxLength").Text = "0";
+				TestEnv.Field<Button>(f, "buttonCancel").Focus();
+				TestEnv.Field<Button>(f, "buttonCancel").PerformClick();
+			}))
+			{
+				Assert.False(CommonOperator.SetLength());
+				Assert.Single(driver.Seen);
+			}
+			using (DialogDriver driver = new DialogDriver(f =>
+			{
+				TestEnv.Field<TextBox>(f, "textBoxLength").Focus();
+				TestEnv.Field<TextBox>(f, "textBoxLength").Text = "0";
+				TestEnv.Field<RadioButton>(f, "radioButtonAuto").Focus();
 				TestEnv.Field<RadioButton>(f, "radioButtonAuto").Checked = true;
+				TestEnv.Field<Button>(f, "buttonOK").Focus();
 				TestEnv.Field<Button>(f, "buttonOK").PerformClick();
 			}))
 			{
 				Assert.True(CommonOperator.SetLength());
+				Assert.Single(driver.Seen);
 			}
 			Assert.Equal(2, am.PreviewManager.Length);
 		}
