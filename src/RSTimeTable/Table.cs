@@ -51,6 +51,10 @@ namespace RipSync.RSTimeTable
 			{
 				units.Add(unit.Copy());
 			}
+
+			// 現在の取得位置をリセット
+			tempi = 0;
+			tempTime = 0;
 		}
 
 
@@ -213,6 +217,10 @@ namespace RipSync.RSTimeTable
 				unit.Start += _time;
 				unit.End += _time;
 			}
+
+			// 現在の取得位置をリセット
+			tempi = 0;
+			tempTime = 0;
 		}
 
 		/// <summary>
@@ -362,6 +370,10 @@ namespace RipSync.RSTimeTable
 					units.Add(unit);
 				}
 			}
+
+			// 現在の取得位置をリセット
+			tempi = 0;
+			tempTime = 0;
 
 			return true;
 		}

@@ -87,7 +87,9 @@ namespace RipSync.TimeLines
             get
             {
                 if (end < 0) return -1;
-                return end;
+                // An end before the start gives no length rather than a negative one, which would
+                // read as an unset end.
+                return end > start ? end - start : 0;
             }
             set
             {
@@ -97,7 +99,7 @@ namespace RipSync.TimeLines
                 }
                 else
                 {
-                    end = start;
+                    end = start + value;
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Xml;
 using RipSync.Draws;
 using RipSync.Managers;
 using RipSync.RSTimeTable;
@@ -77,6 +78,21 @@ namespace RipSync.Tests
 			Assert.Null(table.GetUnit(2.5));
 			Assert.Null(table.GetUnit(4.0));
 			Assert.Equal(new[] { "b", "c" }, table.GetUnits(2, 3.5).Select(u => u.Symbol));
+
+			// 進んだ読み取り位置は、中身が置き換わるかずれると最初からになる
+			Table moved = T(U(0, 1, "a"), U(1, 2, "b"), U(2, 3, "c"));
+			Assert.Equal("c", moved.GetUnit(2.5).Symbol);
+			moved.Replace(T(U(0, 2.5, "p"), U(2.5, 3, "q"), U(3, 4, "r")));
+			Assert.Equal("p", moved.GetUnit(1.5).Symbol);
+			Assert.Equal("r", moved.GetUnit(3.5).Symbol);
+			XmlDocument doc = new XmlDocument();
+			XmlElement elm = doc.CreateElement("Table");
+			T(U(0, 3, "s"), U(3, 3.5, "t"), U(3.5, 4, "v")).Save(doc, elm);
+			moved.Load(doc, elm);
+			Assert.Equal("s", moved.GetUnit(2.7).Symbol);
+			Assert.Equal("v", moved.GetUnit(3.7).Symbol);
+			moved.ShiftTime(1);
+			Assert.Equal("s", moved.GetUnit(3.2).Symbol);
 		}
 
 		[Fact]
@@ -114,6 +130,9 @@ namespace RipSync.Tests
 			Assert.Equal(new[] { front, back }, line.GetUnits(2.0));
 			Assert.Equal(new[] { front, later }, line.GetUnits(3.5));
 			Assert.Equal(4, line.Length);
+			Assert.Equal(1, later.Length);
+			later.Length = 2;
+			Assert.Equal(5, later.End);
 		}
 
 		[Fact]
