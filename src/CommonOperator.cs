@@ -537,6 +537,7 @@ namespace RipSync
                 }
                 result2 = flag;
             }
+            openFileDialog.Dispose();
             return result2;
         }
 

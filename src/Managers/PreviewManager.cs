@@ -59,6 +59,7 @@ namespace RipSync.Managers
 			Configuration configuration = ApplicationManager.GetInstance().Configuration;
 
 			this.timer.Enabled = false;
+			this.playing = false;
 			// The tick interval comes from the configuration on every Clear.
 			this.timer.Interval = configuration.PreviewInterval;
 

@@ -164,8 +164,9 @@ namespace RipSync.Plugins
 						asms.Add(assembly);
 					}
 				}
-				catch
+				catch (Exception ex)
 				{
+					log.ErrorWrite(logName, ex);
 				}
 			}
 
