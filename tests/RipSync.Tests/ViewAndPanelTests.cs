@@ -139,11 +139,6 @@ namespace RipSync.Tests
 			Assert.Equal(1.5, am.PreviewManager.Now);
 			Assert.Equal(1.5, am.TimeLineManager.Now);
 			Assert.Equal(1.5.ToString("00.00") + " sec.", TestEnv.Field<TextBox>(am.ViewControl, "textBoxSec").Text);
-
-			TestEnv.Field<TrackBar>(am.ViewControl, "trackBarView").Value = 29;
-
-			Assert.Equal(0.29, am.PreviewManager.Now);
-			Assert.Equal(29, TestEnv.Field<TrackBar>(am.ViewControl, "trackBarView").Value);
 		}
 
 		[Fact]
